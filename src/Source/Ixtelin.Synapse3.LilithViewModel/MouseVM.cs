@@ -16,7 +16,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Unity;
-using Contract = Contract.Common;
 using MouseModel = Ixtelin.Synapse3.Model.MouseModel;
 
 
