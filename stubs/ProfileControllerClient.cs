@@ -52,7 +52,7 @@ namespace Ixtelin.Synapse3.Common
         {
             lock (storeLock)
             {
-                Contract.Profile storedProfile = FindStoredProfile(profile.ProfileId, out int deviceHandle);
+                Contract.Profile storedProfile = FindStoredProfile(profile.ProfileId, out _);
                 if (storedProfile == null)
                 {
                     return false;
