@@ -27,7 +27,7 @@ namespace Ixtelin.Synapse3.Advanced.ViewModel
         private AccountsClient objAccount;
         private bool isEscapeKey;
         private bool updateBindings;
-        private UserControl MmuseMainControl;
+        private UserControl mouseMainControl;
         private Model.CalibrationModel objCalibration;
         private CheckBox customizeTabBusyAnimation;
         private NewMouseSensitivityStageViewModel m_SensitivityStageViewModel;
@@ -38,7 +38,7 @@ namespace Ixtelin.Synapse3.Advanced.ViewModel
         #region Constructor
         public MouseVM(UserControl control, CheckBox busyAnimation, IUnityContainer container)
         {
-            MmuseMainControl = control;
+            mouseMainControl = control;
             customizeTabBusyAnimation = busyAnimation;
             objMouse = new MouseModel();
             objAccount = AccountsClient.Instance();
@@ -231,7 +231,7 @@ namespace Ixtelin.Synapse3.Advanced.ViewModel
 
             Task.Factory.StartNew(() =>
                  {
-                     if (MmuseMainControl != null)
+                     if (mouseMainControl != null)
                      {
                          Application.Current.Dispatcher.Invoke(() =>
                          {
@@ -285,7 +285,7 @@ namespace Ixtelin.Synapse3.Advanced.ViewModel
         {
             Task.Factory.StartNew(() =>
             {
-                if (MmuseMainControl != null)
+                if (mouseMainControl != null)
                 {
                     Application.Current.Dispatcher.Invoke(() =>
                     {
@@ -407,11 +407,11 @@ namespace Ixtelin.Synapse3.Advanced.ViewModel
                 CheckBox busyAnimation =null;
                 try
                 {
-                    if (MmuseMainControl != null)
+                    if (mouseMainControl != null)
                     {
                         Application.Current.Dispatcher.Invoke(() =>
                         {
-                             busyAnimation = (CheckBox)MmuseMainControl.FindName("customizeTabBusyAnimation");
+                             busyAnimation = (CheckBox)mouseMainControl.FindName("customizeTabBusyAnimation");
                             if (busyAnimation != null)
                             {
                                 busyAnimation.Visibility = System.Windows.Visibility.Visible;
