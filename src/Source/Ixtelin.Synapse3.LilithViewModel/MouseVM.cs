@@ -302,7 +302,7 @@ namespace Ixtelin.Synapse3.Advanced.ViewModel
                     UtilityFunctions.profileNamesForErrorMsg.Add(spToBeDeleted.DeviceProfile.Name);
                     if (profileControllerClient.Delete(spToBeDeleted.DeviceProfile))
                     {
-                        DeviceInfo selectedDeviceInfo = (ApplicationSetting.GetApplicationSettingInstance().CurrentDevice);
+                        DeviceInfo selectedDeviceInfo = ApplicationSetting.GetApplicationSettingInstance().CurrentDevice;
                         var profile = profileControllerClient.GetActiveProfileByDeviceHandle(selectedDeviceInfo.Handle);
                         objMouse.IsCallFromRemoveProfile = true;
                         Application.Current.Dispatcher.Invoke(() =>
