@@ -18,16 +18,16 @@ namespace Ixtelin.Synapse3.LilithViewModel.Tests
 
                 mouse.IsCallFromUI = false;
                 mouse.SelectedProfile = picked;
-                Assert.Equal(active.ProfileId, profileControllerClient.GetActiveProfileByDeviceHandle(101).ProfileId);
+                Assert.Equal(active.ProfileId, profileControllerClient.GetActiveProfileByDeviceHandle(device.Handle).ProfileId);
 
                 mouse.IsCallFromUI = true;
                 mouse.IsCallFromRemoveProfile = true;
                 mouse.SelectedProfile = picked;
-                Assert.Equal(active.ProfileId, profileControllerClient.GetActiveProfileByDeviceHandle(101).ProfileId);
+                Assert.Equal(active.ProfileId, profileControllerClient.GetActiveProfileByDeviceHandle(device.Handle).ProfileId);
 
                 mouse.IsCallFromRemoveProfile = false;
                 mouse.SelectedProfile = picked;
-                Assert.Equal(picked.DeviceProfile.ProfileId, profileControllerClient.GetActiveProfileByDeviceHandle(101).ProfileId);
+                Assert.Equal(picked.DeviceProfile.ProfileId, profileControllerClient.GetActiveProfileByDeviceHandle(device.Handle).ProfileId);
             }
         }
     }
